@@ -1,0 +1,75 @@
+/*
+ * Two listing walkers that each set a start address and an accepted address, then act on State
+ * each time MyNextStep is called. WebCastList2 finishes at state 1, while WebCastList1 first
+ * clicks the headlines checkbox at state 1 and finishes at state 2.
+ */
+using System;
+using System.Windows.Forms;
+using mshtml;
+
+namespace WebCastHelper.Classes
+{
+    public class WebCastList2 : WebCastList
+    {
+        public WebCastList2(WebBrowser webBrowser, cleodbDataSet.ListRow listrow, NotifyIcon notifyIcon)
+            : base(webBrowser, listrow, notifyIcon)
+        {
+            firstURL = "http://www.microsoft.com/china/technet/webcasts/download.mspx";
+            expectedURL = new string[] {"http://www.microsoft.com/china/technet/webcasts/download.mspx"};
+        }
+
+        protected override void MyNextStep()
+        {
+            switch (this.State)
+            {
+                case 1:
+                    FinishStep();
+                    break;
+                default:
+                    // Any State other than 1 throws, so this walker has a single step.
+                    throw new Exception("状态错误！");
+            }
+        }
+    }
+
+    public class WebCastList1 : WebCastList
+    {
+        public WebCastList1(WebBrowser webBrowser, cleodbDataSet.ListRow listrow, NotifyIcon notifyIcon)
+            : base(webBrowser, listrow, notifyIcon)
+        {
+            firstURL = "http://www.microsoft.com/china/msdn/events/webcasts/shared/webcast/downloadarchive.aspx";
+            expectedURL = new string[] {"http://www.microsoft.com/china/msdn/events/webcasts/shared/webcast/downloadarchive.aspx"};
+        }
+
+        protected override void MyNextStep()
+        {
+            switch (this.State)
+            {
+                case 1:
+                    // Finishing comes at state 2, after state 1 has clicked the checkbox.
+                    step1();
+                    break;
+                case 2:
+                    FinishStep();
+                    break;
+                default:
+                    throw new Exception("状态错误！");
+            }
+        }
+
+        private void step1()
+        {
+            try
+            {
+                string elementID = "AllHeadlinesCheckBox";
+                // The element is looked up by id; on a page without it the lookup gives null, the
+                // click throws, and the catch passes the exception on.
+                HtmlElement element = this.webBrowser.Document.All[elementID];
+
+                ((HTMLInputElementClass)element.DomElement).click();
+            }
+            catch (Exception e)
+            { throw e; }
+        }
+    }
+}
