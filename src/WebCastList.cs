@@ -1,14 +1,45 @@
 /*
+ * The listing walkers. WebCastList keeps the list row, logs to ListLog.txt and, when a walk
+ * finishes, adds an item for each episode link on the page that no item holds yet.
  * Two listing walkers that each set a start address and an accepted address, then act on State
  * each time MyNextStep is called. WebCastList2 finishes at state 1, while WebCastList1 first
  * clicks the headlines checkbox at state 1 and finishes at state 2.
  */
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using mshtml;
 
 namespace WebCastHelper.Classes
 {
+    public abstract class WebCastList : WebCast
+    {
+        public cleodbDataSet.ListRow listrow;
+
+        public WebCastList(WebBrowser webBrowser, cleodbDataSet.ListRow listrow, NotifyIcon notifyIcon)
+            : base(webBrowser, listrow, notifyIcon)
+        {
+            this.listrow = listrow;
+        }
+
+        protected override void MyFinish()
+        {
+            foreach (HtmlElement anchor in webBrowser.Document.Links)
+            {
+                string link = anchor.GetAttribute("href");
+                if (link.Contains("episode") && !DataCenter.DataSet.item.Cast<brinoraDataSet.itemRow>().Any(row => row.link == link))
+                {
+                    DataCenter.DataSet.item.AdditemRow(link, 0, false, false, null);
+                }
+            }
+        }
+
+        protected override string logFileName
+        {
+            get { return "ListLog.txt"; }
+        }
+    }
+
     public class WebCastList2 : WebCastList
     {
         public WebCastList2(WebBrowser webBrowser, cleodbDataSet.ListRow listrow, NotifyIcon notifyIcon)
