@@ -2,6 +2,7 @@
  * Downloads the file for one link row into the configured local folder. The file name is the text
  * after the last slash of the link. An existing file is kept when its size equals the remote size.
  * Otherwise the link is fetched into a temporary file with a GUID name and then moved into place.
+ * A local file of another size is replaced, and a failed transfer marks the link isError.
  * Afterwards the parent item's progress is rewritten as downloaded links over total links, and
  * Begining and Finish bracket the whole run.
  */
@@ -37,7 +38,7 @@ namespace WebCastHelper.Classes
                 linkrow.RowError += "[" + System.DateTime.Now.ToString() + "]正在下载文件...";
                 linkrow.itemRow.RowError += "[" + System.DateTime.Now.ToString() + "]正在下载文件...";
 
-                String saveFile = ldir + "\\" + fileName;                            //本地路径和本地文件名的获取
+                String saveFile = Path.Combine(ldir, fileName);                            //本地路径和本地文件名的获取
                 if (!File.Exists(saveFile) || Helper.GetHttpFileSize(linkrow.downloadlink) != Helper.GetLocalFileSize(saveFile))
                 {
                     //判断本地文件是否存在，他们大小是否相同
@@ -46,8 +47,9 @@ namespace WebCastHelper.Classes
                     {
 
                         // Downloading under a temporary name means an interrupted transfer never
-                        // appears under the final file name that the existence check looks at.
-                        string tempnam = ldir + "\\" + System.Guid.NewGuid().ToString()+ ".temp";
+                        // appears under the final file name that the existence check looks at; a
+                        // local file of another size is deleted before the move replaces it.
+                        string tempnam = Path.Combine(ldir, System.Guid.NewGuid().ToString()+ ".temp");
 
                         DataCenter.FileNameGuid = tempnam;
                         //为下载文件而调用WebClient SYSTEM.NET的函数
@@ -56,15 +58,16 @@ namespace WebCastHelper.Classes
                            tempnam 
                            
                             );
+                        File.Delete(saveFile);
                         File.Move(tempnam,saveFile);
                         linkrow.downloaded = true;  //修改下载状态
                     }
                     catch (Exception err)
                     {
                         Helper.HandleError(err, base.notifyIcon);
-                        // A failed transfer leaves isError unset, so the row stays pending and the
-                        // file loader's next Select picks it again.
-                        linkrow.downloaded = false;
+                        // A failed transfer sets isError, so the file loader's next Select passes
+                        // over the row instead of picking it again.
+                        linkrow.isError = true;
                     }
                     finally
                     {

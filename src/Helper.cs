@@ -56,9 +56,11 @@ namespace WebCastHelper.Classes
                 WebRequest webReq = WebRequest.Create(URL);
                 webReq.Proxy = System.Net.WebRequest.GetSystemWebProxy();
 
-                WebResponse webResponse = webReq.GetResponse();
-
-                return webResponse.ContentLength;
+                // The response is closed, or it keeps one of the host's few connections.
+                using (WebResponse webResponse = webReq.GetResponse())
+                {
+                    return webResponse.ContentLength;
+                }
             }
             catch (Exception err)
             {

@@ -10,8 +10,6 @@ using WebCastHelper;
 using WebCastHelper.Classes;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace WebCastHelper.Tests
 {
     public class MainFormTests
@@ -19,7 +17,7 @@ namespace WebCastHelper.Tests
         [Fact]
         public void ShowsTheSavedItemsAndWritesThemBackOnClose()
         {
-            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            Environment.CurrentDirectory = Window.NewFolder();
             DataCenter.DataSet.Clear();
             brinoraDataSet saved = new brinoraDataSet();
             saved.item.AdditemRow("http://www.mswebcast.com.cn/episode/1", 3, false, false, null);
