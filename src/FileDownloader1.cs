@@ -90,7 +90,7 @@ namespace WebCastHelper.Classes
             catch (Exception err)
             {
                 Helper.HandleError(err, notifyIcon);
-                string errmsg = err.Message + "/n" + err.Source.ToString() + "/n" + err.StackTrace.ToString();
+                string errmsg = err.Message + "\n" + err.Source.ToString() + "\n" + err.StackTrace.ToString();
                 linkrow.RowError += errmsg;
                 linkrow.itemRow.RowError +=errmsg;
                 // Setting isError removes the link from the pending query, so the loader will not
