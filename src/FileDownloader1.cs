@@ -80,7 +80,7 @@ namespace WebCastHelper.Classes
                 }
                 // For example, with 2 of an item's 5 links downloaded, progress becomes 2/5.
                 linkrow.itemRow.filedownloadprogress = linkrow.Table.Select("itemid='"+linkrow.itemRow.id+"' and downloaded=true" ).Length.ToString()
-                                       +"/"+ ((brinoraDataSet.itemRow)linkrow.itemRow).GetlinkRows().Length.ToString() +"";
+                                       +"/"+ linkrow.itemRow.GetlinkRows().Length.ToString();
                 // Errors are cleared on every path that reaches here, including a failed transfer
                 // caught by the inner handler.
                 linkrow.ClearErrors();
