@@ -1,5 +1,5 @@
 /*
- * Tests of the download job: 下载文件 in the main window runs FileLoader with FileDownloader1
+ * Tests of downloading files: 下载文件 in the main window runs FileLoader with FileDownloader1
  * against the stand-in sites.
  */
 using System.IO;

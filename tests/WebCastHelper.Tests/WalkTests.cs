@@ -1,5 +1,5 @@
 /*
- * Tests of the jobs that walk pages in the main window's WebBrowser, through the stand-in engine
+ * Tests of walking pages in the main window's WebBrowser, through the stand-in engine
  * and sites: TechNet列表 (WebCastList2) and 获取链接 (WebCastItemLoader with WebCastItem1/2).
  */
 using System.Data;
